@@ -1,0 +1,7 @@
+using UnityEngine;
+/// <summary>
+/// Has no members; attaching it changes nothing.
+/// </summary>
+public class HengFuManager : MonoBehaviour
+{
+}

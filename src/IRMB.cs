@@ -1,0 +1,13 @@
+using UnityEngine;
+/// <summary>
+/// 广告接口
+/// </summary>
+public interface IRMB 
+{
+    /// <summary>
+    /// Contract for ad components such as ShiPinManager: Init, Show and DestoryShow.
+    /// </summary>
+    void Show();
+    void Init();
+    void DestoryShow();
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace SlideWhiteEasy {
+    /// <summary>
+    /// This class has no members, so attaching it adds no behaviour.
+    /// </summary>
+    public class UnityAdsHelpers : MonoBehaviour {
+    }
+}
