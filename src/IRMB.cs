@@ -9,5 +9,8 @@ public interface IRMB
     /// </summary>
     void Show();
     void Init();
+    /// <summary>
+    /// Implementers must match this exact spelling; renaming it breaks every implementing class.
+    /// </summary>
     void DestoryShow();
 }

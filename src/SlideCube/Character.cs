@@ -37,12 +37,12 @@ namespace SlideCube
         {
             // A character that is already unlocked returns true without charging.
             if (IsUnlocked) return true;
-            if (CoinManager.Instance.Coins >= price)
+            if (GameGridManager.instance.GetGold() >= price)
             {
                 PlayerPrefs.SetInt(characterName, 1);
                 PlayerPrefs.Save();
 
-                CoinManager.Instance.RemoveCoins(price);
+                GameGridManager.instance.SetLessGold(price);
                 return true;
             }
 
