@@ -85,7 +85,7 @@ namespace UnityEngine
         public T[] GetComponents<T>() => components.OfType<T>().ToArray();
         public bool CompareTag(string value) => tag == value;
 
-        public static GameObject Find(string name) => Engine.Live.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
+        public static GameObject Find(string name) => Engine.Objects().FirstOrDefault(o => o.name == name && o.activeInHierarchy);
     }
 
     public class Component : Object

@@ -35,7 +35,7 @@ namespace UnityEngine
         static GameObject underMouse;
 
         static List<BoxCollider> Colliders() =>
-            Engine.Live.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<BoxCollider>()).Where(c => c.enabled).ToList();
+            Engine.Objects().Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<BoxCollider>()).Where(c => c.enabled).ToList();
 
         public static bool Raycast(Ray ray, out RaycastHit hitInfo) => Raycast(ray, out hitInfo, Mathf.Infinity, ~0);
 
@@ -126,7 +126,7 @@ namespace UnityEngine
         public Rect rect = new Rect(0, 0, 1, 1);
 
         public static Camera main =>
-            Engine.Live.Where(o => o.tag == "MainCamera" && o.activeInHierarchy).Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null);
+            Engine.Objects().Where(o => o.tag == "MainCamera" && o.activeInHierarchy).Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null);
 
         /// <summary>A top-down orthographic view: screen right is world +x, screen up is world +z,
         /// and the screen's height spans twice orthographicSize. The ray points straight down.</summary>
