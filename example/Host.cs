@@ -156,11 +156,15 @@ namespace Example
             foreach (var label in objects.Select(o => o.GetComponent<Text>()).Where(t => t != null && t.text != ""))
                 text.AppendLine("  " + PathOf(label.transform) + ": " + label.text);
             var buttons = objects.Select(o => o.GetComponent<Button>()).Where(b => b != null)
-                .Select(b => b.name + (b.GetComponent<Image>().color != Color.white ? "[" + ColorName(b.GetComponent<Image>().color) + "]" : "") + (b.interactable ? "" : "[disabled]"));
+                .Select(b => b.name + (b.GetComponent<Image>().color != Color.white ? "[" + ColorName(b.GetComponent<Image>().color) + "]" : "")
+                    + (b.interactable ? "" : "[disabled]") + (b.transform.localScale != Vector3.one ? "[x" + b.transform.localScale.x.ToString("F2") + "]" : ""));
             text.AppendLine("buttons: " + string.Join(" ", buttons));
             var marks = objects.Where(o => o.GetComponent<Image>() != null && o.GetComponent<Button>() == null)
                 .Select(o => o.name + " " + ((RectTransform)o.transform).sizeDelta.x + "x" + ((RectTransform)o.transform).sizeDelta.y + " " + ColorName(o.GetComponent<Image>().color));
             text.AppendLine("marks: " + string.Join(", ", marks));
+            var music = objects.SelectMany(o => o.GetComponents<AudioSource>()).Where(a => a.clip != null)
+                .Select(a => a.clip.name + (a.isPlaying ? " playing" : " stopped"));
+            text.AppendLine("audio: " + string.Join(", ", music));
             return text.ToString();
         }
     }

@@ -209,6 +209,7 @@ namespace Example
             for (int i = 0; i < 6; i++)
             {
                 list.BtnArr[i] = Btn(prefix + (i + 1), list.transform);
+                list.BtnArr[i].gameObject.AddComponent<Item_Scale>();
                 Label("Text", list.BtnArr[i].transform);
                 items[i] = list.BtnArr[i].transform;
             }
