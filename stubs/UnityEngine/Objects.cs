@@ -83,7 +83,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
         public T[] GetComponents<T>() => components.OfType<T>().ToArray();
-        public bool CompareTag(string value) => tag == value;
 
         public static GameObject Find(string name) => Engine.Objects().FirstOrDefault(o => o.name == name && o.activeInHierarchy);
     }
@@ -96,7 +95,6 @@ namespace UnityEngine
         public override string name { get { return go.name; } set { go.name = value; } }
         public string tag { get { return go.tag; } set { go.tag = value; } }
         public T GetComponent<T>() => go.GetComponent<T>();
-        public bool CompareTag(string value) => go.tag == value;
         /// <summary>Gives a copy made by Instantiate its own collections.</summary>
         internal virtual void Copied() { }
     }
@@ -105,7 +103,6 @@ namespace UnityEngine
     {
         bool isEnabled = true;
         public bool enabled { get { return isEnabled; } set { isEnabled = value; Engine.Refresh(this); } }
-        public bool isActiveAndEnabled => isEnabled && go.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -113,12 +110,11 @@ namespace UnityEngine
         internal bool awoken, on, started;
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
-        public void StopAllCoroutines() => Engine.StopCoroutines(this);
         public void Invoke(string methodName, float time) => Engine.Invoke(this, methodName, time);
         public static void print(object message) => Debug.Log(message);
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
@@ -128,9 +124,6 @@ namespace UnityEngine
 
         public Transform parent { get { return parentTransform; } set { SetParent(value); } }
         public Transform root => parentTransform == null ? this : parentTransform.root;
-        public int childCount => children.Count;
-        public Transform GetChild(int index) => children[index];
-        public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 
         /// <summary>Positions add up along the parents; rotation and scale do not carry down.</summary>
         public Vector3 position
