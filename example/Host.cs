@@ -45,11 +45,13 @@ namespace Example
             {
                 case "click": Click(arg); break;
                 case "swipe": Swipe(arg); break;
-                case "drag": Drag(words[1], words[2]); break;
+                case "drag": Drag(arg.Split(' ')[0], words.Length == 3 ? words[2] : ""); break;
                 case "key": Key(arg); break;
                 case "hover": Find<IPointerEnterHandler>(arg).OnPointerEnter(new PointerEventData()); break;
                 case "leave": Find<IPointerExitHandler>(arg).OnPointerExit(new PointerEventData()); break;
-                case "wait": Run(float.Parse(arg, CultureInfo.InvariantCulture)); return;
+                case "wait":
+                    Run(float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds) ? seconds : throw new ArgumentException("wait SECONDS"));
+                    return;
                 default: throw new ArgumentException("unknown command: " + words[0]);
             }
             Run(Settle);
