@@ -120,6 +120,10 @@ namespace Example
         static string ColorName(Color c) =>
             c == Color.red ? "red" : c == Color.yellow ? "yellow" : c == Color.white ? "white" : c == Color.black ? "black" : "blue";
 
+        /// <summary>A box or static box on the board, not one playing its destroy animation.</summary>
+        static bool IsBox(GameObject o) =>
+            (o.GetComponent<Box>() != null && !o.GetComponent<Box>().isGoingToDie) || (o.GetComponent<StaticBox>() != null && !o.GetComponent<StaticBox>().isGoingToDie);
+
         /// <summary>What a cell shows, seen from above: the player, a box, a static box, a point
         /// cube, a mega point cube, or nothing.</summary>
         static char Cell(Vector3 at, List<GameObject> objects)
@@ -130,8 +134,7 @@ namespace Example
                 var p = o.transform.position;
                 if (Math.Abs(p.x - at.x) > 0.5f || Math.Abs(p.z - at.z) > 0.5f) continue;
                 if (o.GetComponent<PlayerController>() != null) return 'P';
-                if (o.GetComponent<Box>() != null && !o.GetComponent<Box>().isGoingToDie) shown = 'B';
-                else if (o.GetComponent<StaticBox>() != null && !o.GetComponent<StaticBox>().isGoingToDie) shown = 'S';
+                if (IsBox(o)) shown = o.GetComponent<Box>() != null ? 'B' : 'S';
                 else if (shown == '.' && o.GetComponent<PointCube>() != null) shown = 'o';
                 else if (shown == '.' && o.GetComponent<MegaPointCube>() != null) shown = 'M';
             }
@@ -146,6 +149,10 @@ namespace Example
             text.AppendLine("== " + UnityEngine.SceneManagement.SceneManager.GetActiveScene().name + (game != null ? " · " + game.GameState : "") + " ==");
             if (game != null && game.gridUnitList != null)
             {
+                var camera = Camera.main.transform.position;
+                var skins = objects.Where(IsBox).Select(o => o.name.Replace("(Clone)", "")).Distinct();
+                text.AppendLine("hero " + string.Join(" ", game.playerController.HeroArr.Where(h => h.activeSelf).Select(h => h.name))
+                    + " · boxes " + string.Join(" ", skins) + " · camera (" + camera.x.ToString("F1") + ", " + camera.z.ToString("F1") + ")");
                 text.AppendLine("board (P player, B box, S static box, o point cube, M mega point cube):");
                 for (int y = game.gridUnitList.GetLength(1) - 1; y >= 0; y--)
                 {
