@@ -121,7 +121,7 @@ namespace Example
             c == Color.red ? "red" : c == Color.yellow ? "yellow" : c == Color.white ? "white" : c == Color.black ? "black" : "blue";
 
         /// <summary>A box or static box on the board, not one playing its destroy animation.</summary>
-        static bool IsBox(GameObject o) =>
+        public static bool IsBox(GameObject o) =>
             (o.GetComponent<Box>() != null && !o.GetComponent<Box>().isGoingToDie) || (o.GetComponent<StaticBox>() != null && !o.GetComponent<StaticBox>().isGoingToDie);
 
         /// <summary>What a cell shows, seen from above: the player, a box, a static box, a point

@@ -37,9 +37,7 @@ public abstract class GameTest : IDisposable
     }
 
     /// <summary>Boxes and static boxes still on the board (not those playing their destroy animation).</summary>
-    protected static GameObject[] Boxes() => Engine.Objects().Where(o =>
-        (o.GetComponent<Box>() != null && !o.GetComponent<Box>().isGoingToDie)
-        || (o.GetComponent<StaticBox>() != null && !o.GetComponent<StaticBox>().isGoingToDie)).ToArray();
+    protected static GameObject[] Boxes() => Engine.Objects().Where(Host.IsBox).ToArray();
 
     protected static GameObject[] With<T>() => Engine.Objects().Where(o => o.GetComponent<T>() != null).ToArray();
 
