@@ -22,6 +22,7 @@ public abstract class GameTest : IDisposable
 
     public void Dispose()
     {
+        Engine.Reset(null);
         File.Delete(prefs);
     }
 
