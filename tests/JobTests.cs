@@ -219,16 +219,18 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void ChosenHeroAndBoardSkin_AreTheOnesInPlay()
+    public void HeroAndBoardSkinBoughtInTheMenu_AreTheOnesInPlay()
     {
-        GamePlayerPrefs.SaveString(ConstName.Hero, "H3");
-        GamePlayerPrefs.SaveString(ConstName.Grid, "G4");
-        Host.Start(prefs, 1);
+        GameGridManager.instance.AddGold(2500);
+        Host.Command("click H2");
+        Host.Command("click Buy");
+        Host.Command("click G3");
+        Host.Command("click Buy");
         Host.Command("click Play");
 
-        Assert.Equal(new[] { "H3" }, Player.HeroArr.Where(h => h.activeSelf).Select(h => h.name));
-        Assert.All(Boxes(), b => Assert.Equal("G4(Clone)", b.name));
-        Assert.Equal("StaticBox4", Game.staticboxPrefab.name);
+        Assert.Equal(new[] { "H2" }, Player.HeroArr.Where(h => h.activeSelf).Select(h => h.name));
+        Assert.All(Boxes(), b => Assert.Equal("G3(Clone)", b.name));
+        Assert.Equal("StaticBox3", Game.staticboxPrefab.name);
     }
 
     [Fact]

@@ -5,7 +5,8 @@ namespace SlideCube
 {
     /// <summary>
     /// Shows the screen for the game state: the menu (board choice, shop, Play) in Prepare, the
-    /// game-over panel on GameOver, and the score while the game runs.
+    /// game-over panel on GameOver, and the score while the game runs. The player is hidden in
+    /// Prepare and shown in Playing, so it enables again with the hero chosen in the menu.
     /// </summary>
     public class UIManager : MonoBehaviour
     {
@@ -38,6 +39,8 @@ namespace SlideCube
         {
             menu.SetActive(newState == GameState.Prepare);
             gameOverPanel.SetActive(newState == GameState.GameOver);
+            if (newState == GameState.Prepare) GameManager.Instance.HidePlayer();
+            if (newState == GameState.Playing) GameManager.Instance.ShowPlayer();
         }
 
         public void RestartGame()
