@@ -51,6 +51,25 @@ public class RuleTests : GameTest
     }
 
     [Fact]
+    public void ADragOffTheBoardAndBack_KeepsTheDeltaBetweenPointsOnIt()
+    {
+        PlayOnEmptyBoard();
+        var centre = new Vector3(UnityEngine.Screen.width / 2f, UnityEngine.Screen.height / 2f, 0);
+        Vector3 a = centre + new Vector3(100, 0, 0), off = centre + new Vector3(-50000, 0, 0), b = centre + new Vector3(200, 0, 0);
+        Assert.False(Physics.Raycast(Camera.main.ScreenPointToRay(off), out _));
+
+        foreach (var at in new[] { centre, a, off, b })
+        {
+            Input.SetMouse(at, true);
+            Engine.Step();
+        }
+
+        Physics.Raycast(Camera.main.ScreenPointToRay(a), out var hitA);
+        Physics.Raycast(Camera.main.ScreenPointToRay(b), out var hitB);
+        Assert.Equal(hitB.point - hitA.point, Game.deltaMousePosition);
+    }
+
+    [Fact]
     public void ACellIsInvalidForANewBoxWhenItsRowOrColumnIsOneShort()
     {
         PlayOnEmptyBoard();

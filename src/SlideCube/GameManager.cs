@@ -339,13 +339,13 @@ namespace SlideCube
             {
                 RaycastHit hit;
                 // hit stays default when the ray misses, so hit.point is then Vector3.zero.
-                Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit);
+                bool rayHit = Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit);
 
                 if (touching)
                 {
                     // A zero last position is treated as unset, so no Move fires until the ray
-                    // hits a point away from the origin.
-                    if (lastRayPos != Vector3.zero)
+                    // hits a point away from the origin; a ray that misses fires none either.
+                    if (rayHit && lastRayPos != Vector3.zero)
                     {
                         if (hit.point != lastRayPos)
                         {
