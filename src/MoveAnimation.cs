@@ -11,6 +11,8 @@ public class MoveAnimation : MonoBehaviour
     }
     void OnDisable()
     {
+        transform.parent.GetComponent<SlideCube.PlayerController>().PlayMoveDirEnv -= BeginMove;
+        transform.parent.GetComponent<SlideCube.PlayerController>().MoveEndEnv -= EndMove;
     }
     void Start()
     {

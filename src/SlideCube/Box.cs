@@ -90,9 +90,9 @@ namespace SlideCube
             }
             if (shouldGo)
             {
-                // Steps by playerSpeed * fixedDeltaTime each time the event fires; with speed 5
-                // and a 0.02 step that is 0.1 units.
-                transform.position = transform.position + unitMove * GameManager.Instance.playerSpeed * Time.fixedDeltaTime;
+                // Steps by playerSpeed * deltaTime each time the event fires, as the player does;
+                // with speed 5 and a 0.02 step that is 0.1 units.
+                transform.position = transform.position + unitMove * GameManager.Instance.playerSpeed * Time.deltaTime;
             }
         }
 

@@ -447,7 +447,7 @@ namespace SlideCube
             for (int g = 0; g < Mathf.Min(numberOfCollumn, numberOfRow) - 1; g++)
             {
                 // get a random index of an empty position in the list
-                int randomIndex = UnityEngine.Random.Range(0, gameObjectList.Count - 1);
+                int randomIndex = UnityEngine.Random.Range(0, gameObjectList.Count);
                 // New boxes appear one spacing above the unit and are not recorded in
                 // objectOnThisGridUnit here.
                 Instantiate(boxPrefab, gameObjectList[randomIndex].transform.position + new Vector3(0f, spacing, 0f), Quaternion.identity);
@@ -509,18 +509,17 @@ namespace SlideCube
                 }
                 if (gridObjectList.Count > 0)
                 {
-                    // Random.Range with ints excludes the upper bound, so the last cell is never
-                    // the first pick; with one cell the range is (0, 0) and returns 0.
-                    int randomIndex = UnityEngine.Random.Range(0, gridObjectList.Count - 1);
+                    // Random.Range with ints excludes the upper bound, so any cell can be the first
+                    // pick.
+                    int randomIndex = UnityEngine.Random.Range(0, gridObjectList.Count);
                     // Each try places the box and keeps it only if the player can still move;
                     // otherwise the box is destroyed and the next index is tried.
                     for (int i = 0; i < gridObjectList.Count; i++)
                     {
-                        // The offset adds i on top of the previous index, so the step grows each
-                        // pass. Example with 5 cells starting at 1: tries 1, 2, 4, 2, 1, so some
-                        // cells may be retried and others skipped.
-                        randomIndex = (randomIndex + i) % gridObjectList.Count;
-                        GameObject gridBox = gridObjectList[randomIndex];
+                        // Tries the cells in order from the first pick, wrapping round, so each
+                        // cell is tried once. Example with 5 cells starting at 1: tries 1, 2, 3, 4, 0.
+                        int tryIndex = (randomIndex + i) % gridObjectList.Count;
+                        GameObject gridBox = gridObjectList[tryIndex];
                         GameObject newBox = Instantiate(prefabCreate, gridBox.transform.position + new Vector3(0f, spacing, 0f), Quaternion.identity);
                         // The cell must be marked occupied before the move check so
                         // PlayerController sees the new box as blocking.

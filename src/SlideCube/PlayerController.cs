@@ -321,13 +321,13 @@ namespace SlideCube
                     float distance = movingDirVector.magnitude;
                     movingDirVector = movingDirVector.normalized;
                     float movedDistance = 0;
-                    // The cube moves each frame by playerSpeed * fixedDeltaTime, and a step that
+                    // The cube moves each frame by playerSpeed * deltaTime, and a step that
                     // would overshoot is skipped. For example, with distance 1 and 4 * 0.02 = 0.08
                     // per frame, it stops at 0.96.
                     while (movedDistance < distance)
                     {
                         yield return null;
-                        var changePositionVector = movingDirVector * GameManager.Instance.playerSpeed * Time.fixedDeltaTime;
+                        var changePositionVector = movingDirVector * GameManager.Instance.playerSpeed * Time.deltaTime;
                         movedDistance += changePositionVector.magnitude;
                         if (movedDistance < distance)
                         {
