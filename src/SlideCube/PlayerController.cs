@@ -180,8 +180,8 @@ namespace SlideCube
         {
             Vector3 myPosition = transform.position;
             GridUnit nearest = null;
-            // -1 means "no candidate yet". The value holds plain distances, not squared ones.
-            float minDistanceSqr = -1;
+            // -1 means "no candidate yet".
+            float minDistance = -1;
 
             for (int i = 0; i < GameManager.Instance.numberOfRow; i++)
             {
@@ -191,10 +191,10 @@ namespace SlideCube
                     // returned.
                     GameObject currentGrid = GameManager.Instance.gridUnitList[j, i];
                     Vector3 offset = currentGrid.transform.position - myPosition;
-                    if (offset.magnitude < minDistanceSqr || minDistanceSqr == -1)
+                    if (offset.magnitude < minDistance || minDistance == -1)
                     {
                         nearest = currentGrid.GetComponent<GridUnit>();
-                        minDistanceSqr = offset.magnitude;
+                        minDistance = offset.magnitude;
                     }
                 }
             }
@@ -292,8 +292,7 @@ namespace SlideCube
                     PlayMoveDirEnv(playerMoveDir);
                 }
                 Vector2 nextTargetGridUnitIndex = playerIndex;
-                var movingStep = stepAvailable;
-                for (int i = 0; i < movingStep; i++)
+                for (int i = 0; i < stepAvailable; i++)
                 {
                     switch (playerMoveDir)
                     {
