@@ -184,9 +184,7 @@ public class ShopManager : MonoBehaviour
         }
         else
         {
-            int number = 10000;
-            // The price comes from GetNumber, which overrides the 10000 placeholder.
-            number = GetNumber(str);
+            int number = GetNumber(str);
             BuyAction.instance.PopShow(number,str);
         }
     }

@@ -581,8 +581,7 @@ namespace SlideCube
 
         void InstantiateFinalBoxToEndGame()
         {
-            Vector2 playerPos = new Vector2(-1, -1);
-            playerPos = playerController.playerIndex;
+            Vector2 playerPos = playerController.playerIndex;
 
             // Tries left, right, down, then up from the player and places at most one box in the
             // first empty in-range neighbour.
@@ -794,7 +793,7 @@ namespace SlideCube
         {
             // Spawning is delayed to the end of the frame, after the destroyed box is gone.
             yield return new WaitForEndOfFrame();
-            GameObject pointCube = Instantiate(instantiatePointCubePrefab, position, Quaternion.identity) as GameObject;
+            Instantiate(instantiatePointCubePrefab, position, Quaternion.identity);
         }
 
         // Get Score
