@@ -60,7 +60,7 @@ namespace SlideCube
         {
             List<GameObject> boxesToInstantiPointCube = new List<GameObject>();
 
-            List<GameObject> tempBox = new List<GameObject>();
+            List<GameObject> rowBoxes = new List<GameObject>();
             for (int i = 0; i < GameManager.Instance.numberOfCollumn; i++)
             {
                 // Row pass: walks every column at this cube's row index (y), collecting movable
@@ -69,15 +69,15 @@ namespace SlideCube
 
                 if ((tempGridUnit.objectOnThisGridUnit != null) && (tempGridUnit.objectOnThisGridUnit.GetComponent<Box>() != null))
                 {
-                    tempBox.Add(tempGridUnit.objectOnThisGridUnit.GetComponent<Box>().gameObject);
+                    rowBoxes.Add(tempGridUnit.objectOnThisGridUnit.GetComponent<Box>().gameObject);
                 }
                 else if ((tempGridUnit.objectOnThisGridUnit != null) && (tempGridUnit.objectOnThisGridUnit.GetComponent<StaticBox>() != null))
                 {
-                    tempBox.Add(tempGridUnit.objectOnThisGridUnit.GetComponent<StaticBox>().gameObject);
+                    rowBoxes.Add(tempGridUnit.objectOnThisGridUnit.GetComponent<StaticBox>().gameObject);
                 }
             }
 
-            foreach (GameObject item in tempBox)
+            foreach (GameObject item in rowBoxes)
             {
                 // A box can sit in both the row and the column only at the crossing cell; the
                 // Contains check keeps it from being broken twice.
@@ -85,7 +85,7 @@ namespace SlideCube
                     boxesToInstantiPointCube.Add(item);
             }
 
-            List<GameObject> tempBox2 = new List<GameObject>();
+            List<GameObject> columnBoxes = new List<GameObject>();
             for (int j = 0; j < GameManager.Instance.numberOfRow; j++)
             {
                 // Column pass: walks every row at this cube's column index (x).
@@ -93,27 +93,27 @@ namespace SlideCube
 
                 if ((tempGridUnit.objectOnThisGridUnit != null) && (tempGridUnit.objectOnThisGridUnit.GetComponent<Box>() != null))
                 {
-                    tempBox2.Add(tempGridUnit.objectOnThisGridUnit.GetComponent<Box>().gameObject);
+                    columnBoxes.Add(tempGridUnit.objectOnThisGridUnit.GetComponent<Box>().gameObject);
                 }
                 else if ((tempGridUnit.objectOnThisGridUnit != null) && (tempGridUnit.objectOnThisGridUnit.GetComponent<StaticBox>() != null))
                 {
-                    tempBox2.Add(tempGridUnit.objectOnThisGridUnit.GetComponent<StaticBox>().gameObject);
+                    columnBoxes.Add(tempGridUnit.objectOnThisGridUnit.GetComponent<StaticBox>().gameObject);
                 }
             }
 
-            foreach (GameObject item2 in tempBox2)
+            foreach (GameObject item in columnBoxes)
             {
-                if (!boxesToInstantiPointCube.Contains(item2))
-                    boxesToInstantiPointCube.Add(item2);
+                if (!boxesToInstantiPointCube.Contains(item))
+                    boxesToInstantiPointCube.Add(item);
             }
 
             //done selecting boxes, start destroying and spawning now
-            foreach (GameObject item3 in boxesToInstantiPointCube)
+            foreach (GameObject item in boxesToInstantiPointCube)
             {
                 // Position is read before the box is destroyed, so the pickup spawns where the box
                 // stood.
-                Vector3 tempPos = item3.transform.position;
-                bool isStaticBox =  DestroyBoxButKeepTheAnimation(item3);
+                Vector3 tempPos = item.transform.position;
+                bool isStaticBox =  DestroyBoxButKeepTheAnimation(item);
                 GameObject prefabToInstantiate = pointCubePrefab;
                 if (isStaticBox)
 				{
