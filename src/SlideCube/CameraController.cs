@@ -96,14 +96,14 @@ namespace SlideCube
         /// 设置相机大小
         /// </summary>
         /// <param name="size"></param>
-        public void SetOrthogriphic(float size)
+        public void SetOrthographic(float size)
         {
             // This has a visible effect only when the camera is orthographic.
             GetComponent<Camera>().orthographicSize = size;
         }
 
 
-        void Start1()
+        void FitDevWidth()
         {
             float screenHeight = Screen.height;
             Debug.Log($"screenHeight = {screenHeight}");
@@ -120,10 +120,10 @@ namespace SlideCube
         }
 
 
-        void Start2()
+        void LetterboxToTargetRatio()
         {
             float target_ratio = 9f / 16f;
-            float window_aspect = (float)Screen.width / (float)Screen.height / target_ratio;
+            float window_aspect = (float)Screen.width / Screen.height / target_ratio;
             var camera = GetComponent<Camera>();
             if (window_aspect < 1.0f)
             {
@@ -146,7 +146,7 @@ namespace SlideCube
         }
 
 
-        void Start3()
+        void SizeToScreenAspect()
         {
             float nowHeight = 9f / 16f * 9f;
             //当前屏幕高度 /屏幕宽度  * nowHeight = 实际摄像机大小

@@ -274,7 +274,7 @@ namespace SlideCube
                 isPlaying = true;
             }
             GamePlayerPrefs.SaveInt(ConstName.ScroolIndex, GameGridManager.instance.CurrentTypeIndex);
-            CameraController.instance.SetOrthogriphic(GameGridManager.instance.GetOrthographic());
+            CameraController.instance.SetOrthographic(GameGridManager.instance.GetOrthographic());
         }
 
         //Show help layout when 'Play' is pressed first time
